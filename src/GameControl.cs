@@ -100,30 +100,7 @@ public class GameControl : MonoBehaviour {
 			// Night state is stored in PlayerPrefs, so a reload after night was triggered turns
 			// the day/night transition back on instead of showing day again.
 			if (GetTriggerNight() == 1){
-				GameObject day;
-				if (GameObject.Find("DayToNight") != null){
-					day = GameObject.Find("DayToNight");
-					if (day.GetComponent<DayToNight>() != null){
-						day.GetComponent<DayToNight>().isActive = true;
-						day.GetComponent<DayToNight>().enabled = true;
-					}
-					if (day.GetComponent<DayToNightWinter>() != null){
-						day.GetComponent<DayToNightWinter>().isActive = true;
-						day.GetComponent<DayToNightWinter>().enabled = true;
-					}
-				}
-				if (GameObject.Find("NightToDay") != null){
-					day = GameObject.Find("NightToDay");
-					
-					if (day.GetComponent<NightToDay>() != null){
-						day.GetComponent<NightToDay>().isActive = true;
-						day.GetComponent<NightToDay>().enabled = true;
-					}
-					if (day.GetComponent<NightToDayWinter>() != null){
-						day.GetComponent<NightToDayWinter>().isActive = true;
-						day.GetComponent<NightToDayWinter>().enabled = true;
-					}
-				}
+				StartNightTransition();
 			}
 			
 			// With 3 lives, 3 or more deaths means the lives are used up. The reload then starts
@@ -142,6 +119,39 @@ public class GameControl : MonoBehaviour {
 			}
 		}
 		newGame = 0;
+	}
+	
+	/// <summary>
+	/// Turns the level's day/night transition on: the night trigger calls it, and Awake again on a
+	/// reload after night was triggered. NightToDayWinter has no Start, so its colours are reset
+	/// here before it is activated.
+	/// </summary>
+	public void StartNightTransition(){
+		GameObject day;
+		if (GameObject.Find("DayToNight") != null){
+			day = GameObject.Find("DayToNight");
+			if (day.GetComponent<DayToNight>() != null){
+				day.GetComponent<DayToNight>().isActive = true;
+				day.GetComponent<DayToNight>().enabled = true;
+			}
+			if (day.GetComponent<DayToNightWinter>() != null){
+				day.GetComponent<DayToNightWinter>().isActive = true;
+				day.GetComponent<DayToNightWinter>().enabled = true;
+			}
+		}
+		if (GameObject.Find("NightToDay") != null){
+			day = GameObject.Find("NightToDay");
+			
+			if (day.GetComponent<NightToDay>() != null){
+				day.GetComponent<NightToDay>().isActive = true;
+				day.GetComponent<NightToDay>().enabled = true;
+			}
+			if (day.GetComponent<NightToDayWinter>() != null){
+				day.GetComponent<NightToDayWinter>().ResetColors();
+				day.GetComponent<NightToDayWinter>().isActive = true;
+				day.GetComponent<NightToDayWinter>().enabled = true;
+			}
+		}
 	}
 	
 	/// <summary>

@@ -99,8 +99,8 @@ public class NightToDayWinter : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// There is no Start here: the targets and starting colour are set only by ResetColors, so call
-	/// it before isActive is set. hasBeenActivated stays set.
+	/// There is no Start here: the targets and starting colour are set only by ResetColors, which
+	/// GameControl.StartNightTransition calls before it sets isActive. hasBeenActivated stays set.
 	/// </summary>
 	public void ResetColors(){
 		isActive = false;

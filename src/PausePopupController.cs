@@ -108,7 +108,7 @@ public class PausePopupController : MonoBehaviour {
 		{
 			if (currObject != null)
 			{
-				UITweener[] tweeners = gameObject.GetComponentsInChildren<UITweener> ();
+				UITweener[] tweeners = currObject.GetComponentsInChildren<UITweener> ();
 				foreach (UITweener tween in tweeners)
 				{
 					tween.enabled = false;
@@ -126,7 +126,7 @@ public class PausePopupController : MonoBehaviour {
 		{
 			if (currObject != null)
 			{
-				UITweener[] tweeners = gameObject.GetComponents<UITweener> ();
+				UITweener[] tweeners = currObject.GetComponents<UITweener> ();
 				foreach (UITweener tween in tweeners)
 				{
 					tween.enabled = true;

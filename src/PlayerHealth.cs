@@ -51,6 +51,7 @@ public class PlayerHealth : MonoBehaviour
 
 		if(col.gameObject.tag == "Enemy")
 		{
+			ManageCollision(col.gameObject);
 		}
 	}
 	
