@@ -70,7 +70,7 @@ public static partial class Scenes
 		return trigger;
 	}
 
-	static Collider2D Box(GameObject go, float width, float height, bool trigger)
+	public static Collider2D Box(GameObject go, float width, float height, bool trigger)
 	{
 		Collider2D box = go.AddComponent<Collider2D>();
 		box.size = new Vector2(width, height);

@@ -11,8 +11,7 @@ public class LevelTests : Playing
 		GameObject go = new GameObject(name, typeof(SpriteRenderer));
 		go.tag = tag;
 		go.transform.position = new Vector3(x, y, 0f);
-		Collider2D box = go.AddComponent<Collider2D>();
-		box.isTrigger = trigger;
+		Scenes.Box(go, 1f, 1f, trigger);
 		return go;
 	}
 
