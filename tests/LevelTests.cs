@@ -80,7 +80,7 @@ public class LevelTests : Playing
 	}
 
 	[Fact]
-	public void EnemyHitsCostHealthOncePerCooldownAndKillersKillAtOnce()
+	public void EnemyHitsCostHealthOncePerCooldownWhileOneHitEnemiesAndKillersKillAtOnce()
 	{
 		PlayLevel(1);
 		PlayerHealth health = Hero.GetComponent<PlayerHealth>();
@@ -99,14 +99,22 @@ public class LevelTests : Playing
 		Do("wait 0.1");
 		Assert.Equal(80f, health.health);
 
-		Place("Spikes", "killer", 12f, 1f, true);
+		Place("MaloMalisimoPerseguidor", "Enemy", 12f, 1f, true);
+		Do("wait 2");
 		Hero.transform.position = new Vector3(12f, 1f, 0f);
 		Do("wait 1.5");
 		Assert.Equal(0f, health.health);
+		Assert.Equal("death", Find("SoundManager").audio.clip.name);
 		Assert.True(Shown("HeroSprite/PickupEffect"));
 		Do("wait 2");
 		Assert.Equal(1, PlayerPrefs.GetInt("DEATHS"));
-		Assert.Equal(100f, Hero.GetComponent<PlayerHealth>().health);
+		health = Hero.GetComponent<PlayerHealth>();
+		Assert.Equal(100f, health.health);
+
+		Place("Spikes", "killer", 4f, 1f, true);
+		PlaceHeroAt("Spikes");
+		Assert.Equal(0f, health.health);
+		Assert.Equal(0f, GameObject.Find("HealthBar").transform.localScale.x);
 	}
 
 	[Fact]

@@ -53,8 +53,13 @@ public class PlacedTests : Playing
 		Do("wait 1.2");
 		Assert.Contains(Hero.audio.clip, Hero.GetComponent<PlayerControl>().taunts);
 
-		Do("axis -1", "wait 0.2", "axis 0", "key Fire1");
-		Assert.Equal(1, Get<Enemy>("Enemy").HP);
+		GameObject wall = Add("Wall", -1.5f, 1f);
+		Scenes.Box(wall, 1f, 2f, false);
+		wall.SetActive(true);
+		Do("axis -1", "wait 0.2", "axis 0", "key Fire1", "key Fire1");
+		Assert.Equal(4, Object.FindObjectsOfType(typeof(GameObject)).Count(go => go.name == "Explosion(Clone)"));
+		Assert.Equal(2, Get<Enemy>("Enemy").HP);
+		Assert.NotNull(GameObject.Find("Wall"));
 	}
 
 	[Fact]

@@ -92,7 +92,7 @@ namespace UnityEngine
 
 	public static class LayerMask
 	{
-		static readonly string[] names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "ground", "checkpoint", "Player", "Enemy" };
+		static readonly string[] names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "ground", "checkpoint" };
 
 		public static int NameToLayer(string layerName)
 		{
@@ -102,8 +102,8 @@ namespace UnityEngine
 
 	public static class Physics2D
 	{
-		public static Vector2 gravity = new Vector2(0f, -9.81f);
-		public static float friction = 0.4f;
+		static readonly Vector2 gravity = new Vector2(0f, -9.81f);
+		const float friction = 0.4f;
 		internal static HashSet<KeyValuePair<Collider2D, Collider2D>> contacts = new HashSet<KeyValuePair<Collider2D, Collider2D>>();
 		const float skin = 0.01f;
 

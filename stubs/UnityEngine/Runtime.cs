@@ -17,7 +17,7 @@ namespace UnityEngine
 		public static int frameCount { get; internal set; }
 	}
 
-	public enum KeyCode { None, Escape, P, Space }
+	public enum KeyCode { Escape, P }
 
 	public static class Input
 	{
