@@ -2,7 +2,6 @@
 // the host registers in build order, and steps frames of 1/60 s: Awake, Start, FixedUpdate with the
 // physics step, Update, coroutines, invokes, LateUpdate, rendering, destroys, then a pending load.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 
@@ -189,7 +188,7 @@ namespace UnityEngine
 		{
 			foreach (MonoBehaviour behaviour in Behaviours())
 			{
-				if (!behaviour.awoken || behaviour.started || !behaviour.enabled || behaviour == null || !behaviour.gameObject.activeInHierarchy)
+				if (!behaviour.awoken || behaviour.started || !behaviour.enabled || !behaviour.gameObject.activeInHierarchy)
 					continue;
 				behaviour.started = true;
 				Call(behaviour, "Start", new object[0]);
@@ -209,7 +208,7 @@ namespace UnityEngine
 		static void CallAll(string methodName)
 		{
 			foreach (MonoBehaviour behaviour in Behaviours())
-				if (behaviour.started && behaviour.enabled && behaviour != null && behaviour.gameObject.activeInHierarchy)
+				if (behaviour.started && behaviour.enabled && behaviour.gameObject.activeInHierarchy)
 					Call(behaviour, methodName, new object[0]);
 		}
 
@@ -293,8 +292,6 @@ namespace UnityEngine
 				return Time.time >= co.resumeAt;
 			if (co.waitFor is AsyncOperation)
 				return ((AsyncOperation)co.waitFor).isDone;
-			if (co.waitFor is Coroutine)
-				return ((Coroutine)co.waitFor).done;
 			return Time.frameCount > co.waitFrame;
 		}
 
@@ -348,9 +345,7 @@ namespace UnityEngine
 				return false;
 			try
 			{
-				object result = m.Invoke(target, args);
-				if (result is IEnumerator && target is MonoBehaviour)
-					((MonoBehaviour)target).StartCoroutine((IEnumerator)result);
+				m.Invoke(target, args);
 			}
 			catch (TargetInvocationException e)
 			{
