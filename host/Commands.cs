@@ -1,5 +1,5 @@
-// The typed commands: NGUI taps and presses on an object by its path, keys, the horizontal axis,
-// waiting, and a look at the screen's labels.
+// The typed commands: NGUI taps, presses and drags on objects by their paths, keys, the horizontal
+// axis, waiting, and a look at the screen's labels.
 using System;
 using System.Globalization;
 using System.Text;
@@ -18,13 +18,23 @@ public static class Commands
 		switch (part[0])
 		{
 			case "click":
-				Send(argument, "OnClick", null);
+				Send(argument, "OnClick", null, true);
+				Engine.Wait(settle);
 				break;
 			case "press":
-				Send(argument, "OnPress", true);
+				Send(argument, "OnPress", true, true);
+				Engine.Wait(settle);
 				break;
 			case "release":
-				Send(argument, "OnPress", false);
+				Send(argument, "OnPress", false, false);
+				Engine.Wait(settle);
+				break;
+			case "drag":
+				// A touch slides from one object onto another: "drag FROM > TO".
+				string[] ends = argument.Split(new string[] { " > " }, 2, StringSplitOptions.None);
+				Send(ends[0], "OnDragOut", null, false);
+				Send(ends.Length > 1 ? ends[1] : "", "OnDragOver", null, false);
+				Engine.Wait(settle);
 				break;
 			case "key":
 				Input.Tap(argument);
@@ -51,14 +61,18 @@ public static class Commands
 		return true;
 	}
 
-	static void Send(string path, string message, object value)
+	// A tap or a press puts the pointer over the object first.
+	static void Send(string path, string message, object value, bool pointerOver)
 	{
 		GameObject target = GameObject.Find(path);
 		if (target == null)
 			Console.WriteLine("nothing to tap at " + path);
 		else
+		{
+			if (pointerOver)
+				target.SendMessage("OnMouseOver", SendMessageOptions.DontRequireReceiver);
 			target.SendMessage(message, value, SendMessageOptions.DontRequireReceiver);
-		Engine.Wait(settle);
+		}
 	}
 
 	// The scene's name, then each label on screen with its path and text.

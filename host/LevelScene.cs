@@ -14,7 +14,7 @@ public static partial class Scenes
 		Make("SoundMute", null, typeof(SoundMute));
 		Make("FacebookController", null, typeof(FacebookController));
 
-		GameObject camera = Make("_mainCamera", null, typeof(Camera), typeof(AudioListener), typeof(CameraFollow));
+		GameObject camera = Make("_mainCamera", null, typeof(Camera), typeof(CameraFollow));
 		camera.tag = "MainCamera";
 		camera.transform.position = new Vector3(1f, 1f, -17.26785f);
 		Make("backgr1", null, typeof(SpriteRenderer));
@@ -84,6 +84,11 @@ public static partial class Scenes
 		GameObject body = Make("UpperBody", hero);
 		body.tag = "PlayerUpperBody";
 		Box(body, 1f, 2f, false);
+		// The bomb bag: a trigger at the feet with a body of its own, so its contacts reach only itself.
+		GameObject feet = Make("Feet", hero, 0f, -0.9f, typeof(Rigidbody2D), typeof(LayBombs));
+		feet.tag = "Player";
+		feet.rigidbody2D.isKinematic = true;
+		Box(feet, 0.8f, 0.2f, true);
 
 		PlayerControl control = hero.GetComponent<PlayerControl>();
 		control.jumpClips = new AudioClip[] { Clip("jump") };
@@ -105,12 +110,13 @@ public static partial class Scenes
 		GameObject uiRoot = Make("UI Root", null);
 		GameObject panel = Make("Panel - GameUI", uiRoot);
 		GameControlRef controls = Make<GameControlRef>("Controls", panel);
+		PausePopupController pause = Make<PausePopupController>("Panel - Pause Popup", uiRoot);
 		foreach (string kind in new string[] { "", "Winter" })
 		{
-			HoldButton("LeftButton" + kind, panel, controls, "onClickLeft", "doNothingLeft").onDragEnd.Add(new EventDelegate(game, "DoNothingLeftDragOut"));
-			HoldButton("RightButton" + kind, panel, controls, "onClickRight", "doNothingRight").onDragEnd.Add(new EventDelegate(game, "DoNothingRightDragOut"));
-			HoldButton("JumpButton" + kind, panel, controls, "onClickJump", "doNothingJump");
-			Button("PauseButton" + kind, panel, controls, "onClickPause");
+			Arrow("LeftButton" + kind, panel, controls, "onClickLeft", "doNothingLeft").onDragEnd.Add(new EventDelegate(game, "DoNothingLeftDragOut"));
+			Arrow("RightButton" + kind, panel, controls, "onClickRight", "doNothingRight").onDragEnd.Add(new EventDelegate(game, "DoNothingRightDragOut"));
+			Arrow("JumpButton" + kind, panel, controls, "onClickJump", "doNothingJump");
+			Button("PauseButton" + kind, panel, controls, "onClickPause").GetComponent<UIButton>().onClick.Add(new EventDelegate(pause, "PauseAllTweens"));
 		}
 		foreach (string name in new string[] { "Heart1", "Heart2", "Heart3", "Star1", "Star2", "Star3" })
 		{
@@ -121,9 +127,8 @@ public static partial class Scenes
 		Label("LabelLevel", panel, "");
 		Make("DragArea", panel, typeof(UITexture), typeof(SpriteController));
 
-		PausePopupController pause = Make<PausePopupController>("Panel - Pause Popup", uiRoot);
 		Label("LabelTitle", pause.gameObject, "Paused");
-		Button("ResumeButton", pause.gameObject, pause, "onClickResume");
+		Button("ResumeButton", pause.gameObject, pause, "onClickResume").GetComponent<UIButton>().onClick.Add(new EventDelegate(pause, "UnpauseAllTweens"));
 		Button("ReturnButton", pause.gameObject, pause, "onClickReturn");
 		Button("RestartButton", pause.gameObject, pause, "onRestartButton");
 		pause.soundOnButton = Button("SoundOnButton", pause.gameObject, pause, "onClickSoundOn");
@@ -191,5 +196,13 @@ public static partial class Scenes
 		tests.rightLabel = Label("RightLabel", window, "RIGHT");
 		tests.leftLabel.gameObject.SetActive(false);
 		tests.rightLabel.gameObject.SetActive(false);
+	}
+
+	// An on-screen arrow: a finger sliding onto it presses it (GameControlRef.OnDrag with its texture).
+	static UIEventTrigger Arrow(string name, GameObject panel, GameControlRef controls, string press, string release)
+	{
+		UIEventTrigger trigger = HoldButton(name, panel, controls, press, release);
+		trigger.onDragOver.Add(new EventDelegate(controls, "OnDrag", trigger.GetComponent<UITexture>()));
+		return trigger;
 	}
 }

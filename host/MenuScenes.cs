@@ -8,7 +8,11 @@ public static partial class Scenes
 		SoundManager();
 		Make("FacebookController", null, typeof(FacebookController));
 		Make("SoundMute", null, typeof(SoundMute));
-		Make("MusicPlayer", null, typeof(AudioSource), typeof(AudioListener), typeof(MusicPlayer));
+		// The music source holds its clip, loops and plays on awake.
+		AudioSource music = Make("MusicPlayer", null, typeof(AudioSource), typeof(AudioListener), typeof(MusicPlayer)).audio;
+		music.clip = Clip("music");
+		music.loop = true;
+		music.Play();
 		MainMenuController menu = Make<MainMenuController>("MainMenuController", null);
 		MenuSoundController sound = Make<MenuSoundController>("MenuSoundController", null);
 

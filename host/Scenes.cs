@@ -83,10 +83,12 @@ public static partial class Scenes
 		return Make(name, parent, typeof(ParticleSystem), typeof(Renderer)).GetComponent<ParticleSystem>();
 	}
 
+	// A placeholder sound: every clip plays for one second.
 	static AudioClip Clip(string name)
 	{
 		AudioClip clip = new AudioClip();
 		clip.name = name;
+		clip.length = 1f;
 		return clip;
 	}
 

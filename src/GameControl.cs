@@ -124,7 +124,7 @@ public class GameControl : MonoBehaviour {
 	/// <summary>
 	/// Turns the level's day/night transition on: the night trigger calls it, and Awake again on a
 	/// reload after night was triggered. NightToDayWinter has no Start, so its colours are reset
-	/// here before it is activated.
+	/// here before its first activation.
 	/// </summary>
 	public void StartNightTransition(){
 		GameObject day;
@@ -147,7 +147,8 @@ public class GameControl : MonoBehaviour {
 				day.GetComponent<NightToDay>().enabled = true;
 			}
 			if (day.GetComponent<NightToDayWinter>() != null){
-				day.GetComponent<NightToDayWinter>().ResetColors();
+				if (!day.GetComponent<NightToDayWinter>().hasBeenActivated)
+					day.GetComponent<NightToDayWinter>().ResetColors();
 				day.GetComponent<NightToDayWinter>().isActive = true;
 				day.GetComponent<NightToDayWinter>().enabled = true;
 			}

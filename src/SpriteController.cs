@@ -7,7 +7,7 @@ public class SpriteController : MonoBehaviour {
     GameObject leftButton;
     GameObject rightButton;
 
-	void Start () {
+	void Awake () {
         gameControl = GameObject.Find("GameControl").GetComponent<GameControl>();
 
         leftButton = GameObject.Find("LeftButton");

@@ -169,20 +169,21 @@ public class LevelTests : Playing
 			Assert.True(faded.r > 0.1f);
 			Hero.transform.position = new Vector3(-12f, -5f, 0f);
 			Assert.True(WaitFor(() => ground == null));
+			Do("wait 0.5");
+			PlaceHeroAt("TriggerNight");
 			Do("wait 3");
 			Assert.Equal(faded, Get<SpriteRenderer>("Ground").color);
 		}
 	}
 
 	[Fact]
-	public void PausingAllTweensStopsATweenOutsideThePopupAndUnpausingStartsIt()
+	public void ThePauseButtonStopsATweenOutsideThePopupAndResumeStartsIt()
 	{
 		PlayLevel(1);
 		TweenVolume tween = new GameObject("Music Fade", typeof(TweenVolume)).GetComponent<TweenVolume>();
-		PausePopupController pause = Get<PausePopupController>("UI Root/Panel - Pause Popup");
-		pause.PauseAllTweens();
+		Do("click " + GameUI + "PauseButton");
 		Assert.False(tween.enabled);
-		pause.UnpauseAllTweens();
+		Do("click UI Root/Panel - Pause Popup/ResumeButton");
 		Assert.True(tween.enabled);
 	}
 }

@@ -50,14 +50,21 @@ public class PlacedTests : Playing
 		Assert.Null(GameObject.Find("Goat"));
 		Assert.Equal(100, score.GetComponent<Score>().score);
 		Assert.Equal("Score: 100", shadow.guiText.text);
+		AudioClip[] taunts = Hero.GetComponent<PlayerControl>().taunts;
 		Do("wait 1.2");
-		Assert.Contains(Hero.audio.clip, Hero.GetComponent<PlayerControl>().taunts);
+		Assert.Same(taunts[1], Hero.audio.clip);
+		Do("wait 1.8");
+		Enemy("Kid", 3f, 1);
+		Do("key Fire1", "wait 1.2");
+		Assert.Equal(200, score.GetComponent<Score>().score);
+		Assert.Same(taunts[0], Hero.audio.clip);
+		Assert.True(Hero.audio.isPlaying);
 
 		GameObject wall = Add("Wall", -1.5f, 1f);
 		Scenes.Box(wall, 1f, 2f, false);
 		wall.SetActive(true);
 		Do("axis -1", "wait 0.2", "axis 0", "key Fire1", "key Fire1");
-		Assert.Equal(4, Object.FindObjectsOfType(typeof(GameObject)).Count(go => go.name == "Explosion(Clone)"));
+		Assert.Equal(5, Object.FindObjectsOfType(typeof(GameObject)).Count(go => go.name == "Explosion(Clone)"));
 		Assert.Equal(2, Get<Enemy>("Enemy").HP);
 		Assert.NotNull(GameObject.Find("Wall"));
 	}
@@ -96,12 +103,8 @@ public class PlacedTests : Playing
 		Assert.True(parachute.GetComponent<Animator>().GetBool("Land"));
 		Assert.NotNull(crate.GetComponent<Rigidbody2D>());
 
-		GameObject player = Add("Player", 6f, 1f, typeof(Rigidbody2D), typeof(LayBombs));
-		player.tag = "Player";
-		Scenes.Box(player, 1f, 2f, false);
-		player.SetActive(true);
-		player.rigidbody2D.velocity = new Vector2(-5f, 0f);
-		Assert.True(WaitFor(() => player.GetComponent<LayBombs>().bombCount == 1, 2f));
+		Do("axis 1");
+		Assert.True(WaitFor(() => Get<LayBombs>("HeroSprite/Feet").bombCount == 1, 2f));
 		Do("wait 0.1");
 		Assert.Null(GameObject.Find("Crate"));
 	}
@@ -171,11 +174,16 @@ public class PlacedTests : Playing
 	}
 
 	[Fact]
-	public void OneMusicPlayerSurvivesSceneLoadsAndPlaysStopsAndHandsOver()
+	public void OneMusicPlayerPlaysOnThroughSceneLoadsAndStopsAndStarts()
 	{
 		GameObject music = GameObject.Find("MusicPlayer");
+		Assert.True(music.audio.isPlaying);
 		Do("click UI Root/Panel - Menu/PlayButton");
 		Assert.Same(music, GameObject.Find("MusicPlayer"));
+		Do("click UI Root/Grid World 1/LevelItem - 1");
+		Assert.Same(music.GetComponent<AudioListener>(), Assert.Single(Object.FindObjectsOfType(typeof(AudioListener))));
+		Do("click UI Root/Panel - GameUI/PauseButton", "click UI Root/Panel - Pause Popup/ReturnButton", "wait 5");
+		Assert.True(music.audio.isPlaying);
 		Do("click UI Root/BackButton");
 		Assert.Single(Object.FindObjectsOfType(typeof(MusicPlayer)));
 		Assert.Same(music.GetComponent<MusicPlayer>(), MusicPlayer.Instance);
@@ -186,20 +194,6 @@ public class PlacedTests : Playing
 		PlayerPrefs.SetFloat("FX_VOLUME_GAMEPLAY", 0.25f);
 		MusicPlayer.restoreVolumeForFXSound();
 		Assert.Equal(0.25f, music.audio.volume);
-
-		Engine.AddScene("GamePlay", () =>
-		{
-			GameObject camera = new GameObject("Main Camera", typeof(AudioListener), typeof(AudioSource), typeof(TweenVolume));
-			camera.transform.parent = new GameObject("First Person Controller").transform;
-			camera.GetComponent<AudioListener>().enabled = false;
-			camera.GetComponent<TweenVolume>().enabled = false;
-		});
-		Application.LoadLevel("GamePlay");
-		Engine.Step();
-		music.GetComponent<MusicPlayer>().fadeMusicFinished();
-		GameObject listener = GameObject.Find("Main Camera");
-		Assert.False(music.GetComponent<AudioListener>().enabled);
-		Assert.True(listener.GetComponent<AudioListener>().enabled && listener.audio.isPlaying && listener.GetComponent<TweenVolume>().enabled);
 	}
 
 	[Fact]
@@ -248,7 +242,9 @@ public class PlacedTests : Playing
 		Assert.Equal(0f, body.velocity.x);
 		Assert.Equal(100f / 255f, Get<UITexture>(ui + "RightButton").color.a);
 
-		Do("press " + ui + "LeftButton", "wait 0.3");
+		Do("press " + ui + "RightButton", "drag " + ui + "DragArea > " + ui + "LeftButton", "wait 0.3");
+		Assert.False(Get<GameControl>("GameControl").pressedRightButton);
+		Assert.True(body.velocity.x < 0f);
 		Assert.True(Hero.transform.localScale.x < 0f);
 		Assert.True(Get<ParticleSystem>("HeroSprite/TrailRight").enableEmission);
 		Find(ui + "DragArea").SendMessage("OnDragOut");
@@ -263,6 +259,16 @@ public class PlacedTests : Playing
 		Assert.True(body.velocity.y < rising);
 		Do("wait 2", "key Jump");
 		Assert.True(body.velocity.y > 10f);
+
+		Do("click " + ui + "PauseButton", "click UI Root/Panel - Pause Popup/ReturnButton", "click UI Root/BackButton");
+		PlayLevel(11);
+		TextWriter console = Console.Out;
+		StringWriter log = new StringWriter();
+		Console.SetOut(log);
+		Do("press " + ui + "RightButtonWinter", "drag " + ui + "DragArea > " + ui + "LeftButtonWinter", "wait 0.3");
+		Console.SetOut(console);
+		Assert.DoesNotContain("ERROR", log.ToString());
+		Assert.True(Hero.rigidbody2D.velocity.x < 0f);
 	}
 
 	[Fact]
@@ -276,12 +282,16 @@ public class PlacedTests : Playing
 			GameObject platform = Add("Platform", 6f + 6f * i, 4f, typeof(Rigidbody2D), kinds[i]);
 			platform.rigidbody2D.gravityScale = 0f;
 			platform.rigidbody2D.isKinematic = i == 0;
+			platform.rigidbody2D.mass = 50f;
 			platform.layer = LayerMask.NameToLayer("ground");
 			Scenes.Box(platform, 3f, 0.5f, false);
 			platform.SetActive(true);
 			Hero.transform.position = platform.transform.position + new Vector3(0f, 1.5f, 0f);
 			Assert.True(WaitFor(() => Hero.transform.parent == platform.transform, 1f));
 			Assert.Equal(gravity[i], platform.rigidbody2D.gravityScale);
+			float y = Hero.transform.position.y;
+			Do("wait 3");
+			Assert.Equal(i == 2, Hero.transform.position.y > y + 5f);
 			Do("key Jump", "wait 0.3");
 			Assert.Null(Hero.transform.parent);
 			platform.SetActive(false);
@@ -433,7 +443,7 @@ public class PlacedTests : Playing
 		TextWriter console = Console.Out;
 		StringWriter log = new StringWriter();
 		Console.SetOut(log);
-		GameObject.Find("Sign").SendMessage("OnMouseOver");
+		Do("press Sign");
 		Console.SetOut(console);
 		Assert.Contains("Estoy pulsando izqda", log.ToString());
 	}

@@ -1,6 +1,6 @@
 // Stand-in for the NGUI UI kit (not to be had here): the widgets, buttons, event lists, grid,
 // progress bar, animation helper and localization that the game's menus call. Taps arrive as the
-// NGUI messages OnClick, OnPress and OnDragEnd.
+// NGUI messages OnClick, OnPress, OnDragEnd and OnDragOver.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -49,6 +49,7 @@ public class UIEventTrigger : MonoBehaviour
 	public List<EventDelegate> onPress = new List<EventDelegate>();
 	public List<EventDelegate> onRelease = new List<EventDelegate>();
 	public List<EventDelegate> onDragEnd = new List<EventDelegate>();
+	public List<EventDelegate> onDragOver = new List<EventDelegate>();
 
 	void OnPress(bool pressed)
 	{
@@ -58,6 +59,11 @@ public class UIEventTrigger : MonoBehaviour
 	void OnDragEnd()
 	{
 		EventDelegate.Execute(onDragEnd);
+	}
+
+	void OnDragOver()
+	{
+		EventDelegate.Execute(onDragOver);
 	}
 }
 

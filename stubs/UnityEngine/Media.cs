@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (not rebuilt): rendering, animation and sound kept as plain state.
-// Nothing is drawn or heard; each call stores what it was given.
+// Nothing is drawn or heard; each call stores what it was given, and a sound lasts its clip's length.
 using System;
 using System.Collections.Generic;
 
@@ -127,27 +127,38 @@ namespace UnityEngine
 
 	public class AudioClip : Object
 	{
+		public float length;
 	}
 
+	// A source plays until Stop, or, unless it loops, until its clip has played out in real time.
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
 		public float volume = 1f;
-		public bool isPlaying { get; private set; }
+		public bool loop;
+		bool playing;
+		float playingUntil;
+
+		public bool isPlaying
+		{
+			get { return playing && (loop || Time.realtimeSinceStartup < playingUntil); }
+		}
 
 		public void Play()
 		{
-			isPlaying = true;
+			playing = true;
+			playingUntil = Time.realtimeSinceStartup + (clip != null ? clip.length : 0f);
 		}
 
 		public void Stop()
 		{
-			isPlaying = false;
+			playing = false;
 		}
 
 		public void PlayOneShot(AudioClip clip)
 		{
-			isPlaying = true;
+			playingUntil = Math.Max(isPlaying ? playingUntil : 0f, Time.realtimeSinceStartup + clip.length);
+			playing = true;
 		}
 
 		public static void PlayClipAtPoint(AudioClip clip, Vector3 position)

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine (not rebuilt): 2D physics with boxes. Each fixed step moves the
-// bodies by gravity and velocity, pushes a body out of the solid colliders it sinks into, and sends
-// the trigger and collision messages when two colliders start or stop touching.
+// bodies by gravity and velocity, pushes a body out of the solid colliders it sinks into (a lighter
+// body gives way to a heavier one), and sends the trigger and collision messages when two colliders
+// start or stop touching.
 using System;
 using System.Collections.Generic;
 
@@ -181,8 +182,12 @@ namespace UnityEngine
 			return overlapX > -skin && overlapY > -skin && Math.Max(overlapX, overlapY) > skin;
 		}
 
+		// A body is not pushed out of a lighter dynamic body: the lighter one gives way.
 		static void PushOut(Rigidbody2D body, Collider2D own, Collider2D other, float dt)
 		{
+			Rigidbody2D otherBody = other.attachedRigidbody;
+			if (otherBody != null && !otherBody.isKinematic && otherBody.mass < body.mass)
+				return;
 			float overlapX = Math.Min(own.Max.x, other.Max.x) - Math.Max(own.Min.x, other.Min.x);
 			float overlapY = Math.Min(own.Max.y, other.Max.y) - Math.Max(own.Min.y, other.Min.y);
 			if (overlapX <= 0f || overlapY <= 0f)
