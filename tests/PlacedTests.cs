@@ -2,7 +2,6 @@
 // and played.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -262,12 +261,7 @@ public class PlacedTests : Playing
 
 		Do("click " + ui + "PauseButton", "click UI Root/Panel - Pause Popup/ReturnButton", "click UI Root/BackButton");
 		PlayLevel(11);
-		TextWriter console = Console.Out;
-		StringWriter log = new StringWriter();
-		Console.SetOut(log);
-		Do("press " + ui + "RightButtonWinter", "drag " + ui + "DragArea > " + ui + "LeftButtonWinter", "wait 0.3");
-		Console.SetOut(console);
-		Assert.DoesNotContain("ERROR", log.ToString());
+		Assert.DoesNotContain("ERROR", Logged("press " + ui + "RightButtonWinter", "drag " + ui + "DragArea > " + ui + "LeftButtonWinter", "wait 0.3"));
 		Assert.True(Hero.rigidbody2D.velocity.x < 0f);
 	}
 
@@ -440,12 +434,7 @@ public class PlacedTests : Playing
 		Do("key P");
 		Assert.Equal(1f, Time.timeScale);
 
-		TextWriter console = Console.Out;
-		StringWriter log = new StringWriter();
-		Console.SetOut(log);
-		Do("press Sign");
-		Console.SetOut(console);
-		Assert.Contains("Estoy pulsando izqda", log.ToString());
+		Assert.Contains("Estoy pulsando izqda", Logged("press Sign"));
 	}
 
 	[Fact]

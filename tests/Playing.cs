@@ -1,5 +1,6 @@
 // Each test starts the game afresh, as a player would: no saved progress, the main menu loaded.
 using System;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -21,6 +22,23 @@ public abstract class Playing
 	{
 		foreach (string command in commands)
 			Commands.Run(command);
+	}
+
+	// Runs the commands and returns what the game logged meanwhile.
+	protected static string Logged(params string[] commands)
+	{
+		TextWriter console = Console.Out;
+		StringWriter log = new StringWriter();
+		Console.SetOut(log);
+		try
+		{
+			Do(commands);
+		}
+		finally
+		{
+			Console.SetOut(console);
+		}
+		return log.ToString();
 	}
 
 	// Plays on until the condition holds, as a player watches for it; false when it never comes.
