@@ -103,6 +103,7 @@ public static partial class Scenes
 		rocket.GetComponent<Rocket>().explosion = explosion;
 		Box(rocket, 0.4f, 0.2f, true);
 		Make("Gun", hero, 0.8f, 0f, typeof(AudioSource), typeof(Gun)).GetComponent<Gun>().rocket = rocket.GetComponent<Rigidbody2D>();
+		hero.transform.Find("Gun").audio.clip = Clip("gun");
 	}
 
 	static void GameUI(GameControl game, bool winter)

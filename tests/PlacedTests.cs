@@ -43,6 +43,7 @@ public class PlacedTests : Playing
 		GameObject goat = Enemy("Goat", 3f, 2);
 
 		Do("key Fire1");
+		Assert.True(Hero.transform.Find("Gun").audio.isPlaying);
 		Assert.Equal(1, goat.GetComponent<Enemy>().HP);
 		Assert.NotNull(GameObject.Find("Explosion(Clone)"));
 		Do("key Fire1");
