@@ -175,11 +175,16 @@ namespace UnityEngine
 			}
 		}
 
+		// How far two boxes overlap on each axis; negative where they are apart.
+		static Vector2 Overlap(Collider2D a, Collider2D b)
+		{
+			return new Vector2(Math.Min(a.Max.x, b.Max.x) - Math.Max(a.Min.x, b.Min.x), Math.Min(a.Max.y, b.Max.y) - Math.Max(a.Min.y, b.Min.y));
+		}
+
 		static bool Touch(Collider2D a, Collider2D b)
 		{
-			float overlapX = Math.Min(a.Max.x, b.Max.x) - Math.Max(a.Min.x, b.Min.x);
-			float overlapY = Math.Min(a.Max.y, b.Max.y) - Math.Max(a.Min.y, b.Min.y);
-			return overlapX > -skin && overlapY > -skin && Math.Max(overlapX, overlapY) > skin;
+			Vector2 overlap = Overlap(a, b);
+			return overlap.x > -skin && overlap.y > -skin && Math.Max(overlap.x, overlap.y) > skin;
 		}
 
 		// A body is not pushed out of a lighter dynamic body: the lighter one gives way.
@@ -188,22 +193,21 @@ namespace UnityEngine
 			Rigidbody2D otherBody = other.attachedRigidbody;
 			if (otherBody != null && !otherBody.isKinematic && otherBody.mass < body.mass)
 				return;
-			float overlapX = Math.Min(own.Max.x, other.Max.x) - Math.Max(own.Min.x, other.Min.x);
-			float overlapY = Math.Min(own.Max.y, other.Max.y) - Math.Max(own.Min.y, other.Min.y);
-			if (overlapX <= 0f || overlapY <= 0f)
+			Vector2 overlap = Overlap(own, other);
+			if (overlap.x <= 0f || overlap.y <= 0f)
 				return;
 			Vector2 v = body.velocity;
-			if (overlapX < overlapY)
+			if (overlap.x < overlap.y)
 			{
 				float side = own.Min.x + own.Max.x < other.Min.x + other.Max.x ? -1f : 1f;
-				body.transform.position += new Vector3(side * overlapX, 0f, 0f);
+				body.transform.position += new Vector3(side * overlap.x, 0f, 0f);
 				if (v.x * side < 0f)
 					v.x = 0f;
 			}
 			else
 			{
 				float side = own.Min.y + own.Max.y < other.Min.y + other.Max.y ? -1f : 1f;
-				body.transform.position += new Vector3(0f, side * overlapY, 0f);
+				body.transform.position += new Vector3(0f, side * overlap.y, 0f);
 				if (v.y * side < 0f)
 					v.y = 0f;
 				if (side > 0f)
