@@ -53,10 +53,11 @@ public class AnimationSpeed : MonoBehaviour
 	private IEnumerator growl()
 	{
 		// The growl controller plays for 2 seconds, then the regular one from arrayAnimators is
-		// put back.
+		// put back, or with arrayAnimators empty the one the growl replaced.
+		RuntimeAnimatorController original = base.gameObject.GetComponent<Animator>().runtimeAnimatorController;
 		base.gameObject.GetComponent<Animator>().runtimeAnimatorController = this.growlAnimator[this.randomAnimation];
 		yield return new WaitForSeconds(2f);
-		base.gameObject.GetComponent<Animator>().runtimeAnimatorController = this.arrayAnimators[this.randomAnimation];
+		base.gameObject.GetComponent<Animator>().runtimeAnimatorController = this.arrayAnimators.Length > 0 ? this.arrayAnimators[this.randomAnimation] : original;
 		yield break;
 	}
 

@@ -83,10 +83,10 @@ public class FBManagerButton : MonoBehaviour {
         // The label "facebook" means not signed in; "SHARE", set in Update, means share.
         if (buttonFacebook.text == "facebook")
         {
-            facebookController.doLoginFB();
-			// Disabled after the click to block repeat presses until Update re-enables it after
-			// login.
+			// Disabled on the click to block repeat presses until the login answers; a cancelled or
+			// failed login gives it back, so the player can try again.
 			buttonFacebook.parent.transform.GetComponent<UIButton>().isEnabled = false;
+            facebookController.doLoginFB(onLoginAnswered);
         }
         else
         {
@@ -95,7 +95,10 @@ public class FBManagerButton : MonoBehaviour {
         }
     }
 
-   
+    void onLoginAnswered(FBResult result)
+    {
+		buttonFacebook.parent.transform.GetComponent<UIButton>().isEnabled = true;
+    }
 
     public void ClickFBButton()
     {

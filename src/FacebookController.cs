@@ -18,8 +18,8 @@ public class FacebookController : MonoBehaviour {
 		alreadyShowButton = true;
 	}
 
-	public void doLoginFB () {
-		FB.Login("publish_actions", null);
+	public void doLoginFB (FacebookDelegate onLogin = null) {
+		FB.Login("publish_actions", onLogin);
 	}
 
 	public static void postFacebookPlaying (string gameName) {

@@ -846,7 +846,7 @@ public class GameControl : MonoBehaviour {
 	
 	public void LoadSpecialObjectsInMap(string levelName){
 
-		Transform specialObject3D;
+		Transform specialObject3D = null;
 		string sacredObject = string.Empty;
 		
 		
@@ -885,26 +885,26 @@ public class GameControl : MonoBehaviour {
 		
 		if (GameObject.Find("Monedas/SpecialObject3D") != null){
 			specialObject3D = GameObject.Find("Monedas/SpecialObject3D").transform;
-			if (specialObject3D == null){
-				if (GameObject.Find ("SpecialObject3D") != null){
-					specialObject3D = GameObject.Find ("SpecialObject3D").transform;
-				}
+		}
+		if (specialObject3D == null){
+			if (GameObject.Find ("SpecialObject3D") != null){
+				specialObject3D = GameObject.Find ("SpecialObject3D").transform;
 			}
-			
-			if (specialObject3D != null){
-				int completion = GetSacredObjectCompletion(sacredObject);
-				// A collectible already completed (value 1) is hidden so it cannot be collected
-				// twice.
-				if (completion == 1){
-					specialObject3D.gameObject.SetActive(false);
-				}
-				else{
-					specialObject3D.gameObject.SetActive(true);
-				}
+		}
+		
+		if (specialObject3D != null){
+			int completion = GetSacredObjectCompletion(sacredObject);
+			// A collectible already completed (value 1) is hidden so it cannot be collected
+			// twice.
+			if (completion == 1){
+				specialObject3D.gameObject.SetActive(false);
 			}
-			else{	
-				Debug.Log("No Special object in this screen!");
+			else{
+				specialObject3D.gameObject.SetActive(true);
 			}
+		}
+		else{	
+			Debug.Log("No Special object in this screen!");
 		}
 	}
 	

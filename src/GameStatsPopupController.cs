@@ -35,12 +35,14 @@ public class GameStatsPopupController : MonoBehaviour {
 		this.gameObject.SetActive (true);
 		bool win = stars > 0;
 
-		SoundManager soundManager = GameObject.Find ("SoundManager").GetComponent<SoundManager>();
-		if (win) {
-						soundManager.playSound ("win");
-				} else {
-			soundManager.playSound ("lose");
-				}
+		if (GameObject.Find ("SoundManager")!=null) {
+			SoundManager soundManager = GameObject.Find ("SoundManager").GetComponent<SoundManager>();
+			if (win) {
+				soundManager.playSound ("win");
+			} else {
+				soundManager.playSound ("lose");
+			}
+		}
 		
 		// The saved mute flag decides which sound button shows; 1 means muted, any other value
 		// unmuted.

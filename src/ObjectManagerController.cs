@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Gathers scene managers by root path in Awake. SoundManager, GameControl and HeroSprite must
-/// exist at the root; the four fade objects are optional and stay null when absent.
+/// Gathers scene managers by root path in Awake. GameControl and HeroSprite must exist at the root;
+/// the SoundManager and the four fade objects are optional and stay null when absent.
 /// </summary>
 public class ObjectManagerController : MonoBehaviour {
 	public SoundManager soundManager;
@@ -15,7 +15,8 @@ public class ObjectManagerController : MonoBehaviour {
 	public NightToDayWinter nightToDayWinter;
 	// Use this for initialization
 	void Awake () {
-		soundManager = GameObject.Find ("/SoundManager").GetComponent<SoundManager> ();
+		if(GameObject.Find ("/SoundManager") != null)
+			soundManager = GameObject.Find ("/SoundManager").GetComponent<SoundManager> ();
 		gameControl = GameObject.Find ("/GameControl").GetComponent<GameControl> ();
 		playerHealth = GameObject.Find ("/HeroSprite").GetComponent<PlayerHealth> ();
 

@@ -42,8 +42,9 @@ public class PlatformConditions : MonoBehaviour {
 	{
 		if (col.gameObject.tag == "Player" || col.gameObject.tag == "PlayerUpperBody") 
 		{
-			// Detaches the root HeroSprite whichever tagged part left, so the hero is freed even
-			// if only its upper body was parented.
+			// Detaches the tagged part that left, which OnCollisionEnter2D may have parented on its
+			// own, and the root HeroSprite.
+			col.gameObject.transform.parent = null;
 			parentGameObject.transform.parent = null;
 		}
 	}

@@ -18,6 +18,13 @@ public class PlayerContact : MonoBehaviour {
 		playerHealth = managers.playerHealth;
 	}
 
+	// The SoundManager may be absent, so the sounds are optional.
+	void playSound (string tag) {
+		if (soundManager != null) {
+			soundManager.playSound(tag);
+		}
+	}
+
 	void OnTriggerEnter2D (Collider2D other) {
 		string level = Application.loadedLevelName;
 
@@ -29,27 +36,27 @@ public class PlayerContact : MonoBehaviour {
 				gameControl.AddCoins(1, level);
 				gameControl.redrawGUI("coins");
 				coin.animateCoinCatchUp();
-				soundManager.playSound("coin");
+				playSound("coin");
 			}
 		}
 		else if (other.tag == "specialstar1" || other.tag == "specialstar2" || other.tag == "specialstar3") {
 			gameControl.AddStars(other.tag, level);
 			gameControl.redrawGUI("stars");
 			other.GetComponent<Star3DController>().animateStar3DCatchUp();
-			soundManager.playSound("specialstar");
+			playSound("specialstar");
 		}
 		else if (other.tag == "specialobject") {
 			other.GetComponent<SpecialObjectAnimationController>().animateChestCatchUp();
-			soundManager.playSound("specialobject");
+			playSound("specialobject");
 		}
 		else if (other.tag == "checkpoint") {
 			CheckPoint checkPoint = other.GetComponent<CheckPoint>();
 			gameControl.SaveCurrentCheckpoint(other.transform.position, level);
 			gameControl.setCheckPoint(checkPoint.WorldID, checkPoint.LevelID, checkPoint.CheckPointID);
-			soundManager.playSound("checkpoint");
+			playSound("checkpoint");
 		}
 		else if (other.tag == "Enemy") {
-			soundManager.playSound("Enemy");
+			playSound("Enemy");
 			playerHealth.ManageCollision(other.gameObject);
 		}
 		else if (other.tag == "killer") {
@@ -77,6 +84,6 @@ public class PlayerContact : MonoBehaviour {
 		}
 		GetComponent<PlayerControl>().blockPlayer();
 		gameControl.showGameStats(levelNumber, stars);
-		soundManager.playSound("Finish");
+		playSound("Finish");
 	}
 }

@@ -38,12 +38,16 @@ public class Remover : MonoBehaviour {
 			GameControl gc = GameObject.Find("GameControl").GetComponent<GameControl>();
 		
 			
-			// Several hero parts can enter. The flag counts the death and coin change only once,
-			// but the lives check and reload still run for each part.
+			// Several hero parts can enter. The flag lets only the first count the death and coin
+			// change and run the lives check and reload, which may already have reset the deaths.
 			if (!isReloading)
 			{
 				gc.AddDeaths(1);
 				gc.AddCoins(-99, Application.loadedLevelName); // Clears no saved coins if player died!!!
+			}
+			else
+			{
+				return;
 			}
 			isReloading = true;
 			

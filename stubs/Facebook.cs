@@ -1,6 +1,6 @@
 // Stand-in for the Facebook SDK (a sign-in service, not rebuilt). Logging in succeeds with no
-// credentials; a feed post succeeds only when logged in, and is recorded and logged. Callbacks get
-// the result at once.
+// credentials, unless a test has the player cancel it; a feed post succeeds only when logged in, and
+// is recorded and logged. Callbacks get the result at once.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -19,6 +19,9 @@ public static class FB
 
 	public static bool IsLoggedIn { get; private set; }
 
+	// Tests: the player cancels the login dialog.
+	public static bool refuseLogin;
+
 	public static void Init(Action onInitComplete)
 	{
 		onInitComplete();
@@ -26,10 +29,14 @@ public static class FB
 
 	public static void Login(string scope, FacebookDelegate callback)
 	{
-		IsLoggedIn = true;
-		Debug.Log("FB: logged in (" + scope + ")");
+		FBResult result = new FBResult();
+		if (refuseLogin)
+			result.Error = "login cancelled";
+		else
+			IsLoggedIn = true;
+		Debug.Log("FB: " + (result.Error ?? "logged in") + " (" + scope + ")");
 		if (callback != null)
-			callback(new FBResult());
+			callback(result);
 	}
 
 	public static void Logout()

@@ -141,6 +141,24 @@ public class LevelTests : Playing
 		PlaceHeroAt("Finish");
 		Do("click UI Root/Panel - Stats Popup/Buttons/NextButton");
 		Assert.Equal("Level03", Application.loadedLevelName);
+
+		// A level without its sound manager still counts, hurts and shows the stats.
+		Engine.Reset();
+		Engine.AddScene("Level01", () =>
+		{
+			Scenes.Level(1);
+			GameObject.Find("SoundManager").SetActive(false);
+		});
+		GameControl.newGame = 1;
+		Application.LoadLevel(0);
+		Do("wait 2");
+		PlaceHeroAt("Monedas/Coin");
+		Assert.Equal(1, PlayerPrefs.GetInt("Level01.COINS"));
+		PlaceHeroAt("Enemy");
+		Assert.Equal(90f, Hero.GetComponent<PlayerHealth>().health);
+		PlaceHeroAt("Finish");
+		Assert.True(Shown("UI Root/Panel - Stats Popup/LoseTitle") && !Shown("UI Root/Panel - Stats Popup/WinTitle"));
+		Assert.Equal(0f, Time.timeScale);
 	}
 
 	[Fact]

@@ -205,6 +205,11 @@ public class MenuTests : Playing
 		Assert.True(Get<UITexture>("UI Root/Panel - GameUI/Heart1").enabled);
 		Assert.False(Get<UITexture>("UI Root/Panel - GameUI/Heart2").enabled);
 
+		// A second part of the hero falls in with the first.
+		GameObject arm = new GameObject("Arm");
+		arm.tag = "PlayerUpperBody";
+		arm.transform.SetParent(Hero.transform, false);
+		Scenes.Box(arm, 1f, 2f, false);
 		FallIntoThePit();
 		Assert.True(Shown("UI Root/Panel - Stats Popup/LoseTitle"));
 		Assert.Equal(0, PlayerPrefs.GetInt("DEATHS"));
@@ -264,6 +269,15 @@ public class MenuTests : Playing
 	public void ShareForAContinueFromGameplayGivesADeathBackAndReloadsButNotFromTheMenu()
 	{
 		PlayerPrefs.SetInt("APP_RATED", 1);
+		PlayLevel(1);
+		PlayerPrefs.SetInt("DEATHS", 2);
+		FallIntoThePit();
+		FB.refuseLogin = true;
+		Do("click " + Continue + "FacebookButton");
+		Assert.True(Get<UIButton>(Continue + "FacebookButton").isEnabled);
+		FB.refuseLogin = false;
+		Do("click " + Continue + "ReturnButton", "click UI Root/BackButton");
+
 		Do("click " + Menu + "FacebookButton");
 		PlayLevel(1);
 		PlayerPrefs.SetInt("DEATHS", 2);

@@ -292,6 +292,20 @@ public class PlacedTests : Playing
 			platform.SetActive(false);
 		}
 
+		// A part with a body of its own rides alone, and is let go when it leaves.
+		GameObject ride = Add("Platform", 6f, 4f, typeof(Rigidbody2D), typeof(PlatformConditions));
+		ride.rigidbody2D.isKinematic = true;
+		Scenes.Box(ride, 3f, 0.5f, false);
+		ride.SetActive(true);
+		GameObject part = Add("UpperBody", 6f, 5f, typeof(Rigidbody2D));
+		part.tag = "PlayerUpperBody";
+		Scenes.Box(part, 1f, 1f, false);
+		part.SetActive(true);
+		Assert.True(WaitFor(() => part.transform.parent == ride.transform, 1f));
+		part.transform.position = new Vector3(6f, 9f, 0f);
+		Do("wait 0.1");
+		Assert.Null(part.transform.parent);
+
 		GameObject mini = Add("MiniPlatform", 24f, 0.5f, typeof(Rigidbody2D));
 		mini.rigidbody2D.isKinematic = true;
 		GameObject sensor = Add("Sensor", 24f, 0.5f, typeof(PlatformMiniFallingConditions));

@@ -14,6 +14,7 @@ public abstract class Playing
 		PlayerPrefs.DeleteAll();
 		GameControl.newGame = 1;
 		FB.Logout();
+		FB.refuseLogin = false;
 		FB.posts.Clear();
 		Scenes.Start();
 	}
