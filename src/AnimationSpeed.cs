@@ -58,7 +58,6 @@ public class AnimationSpeed : MonoBehaviour
 		base.gameObject.GetComponent<Animator>().runtimeAnimatorController = this.growlAnimator[this.randomAnimation];
 		yield return new WaitForSeconds(2f);
 		base.gameObject.GetComponent<Animator>().runtimeAnimatorController = this.arrayAnimators.Length > 0 ? this.arrayAnimators[this.randomAnimation] : original;
-		yield break;
 	}
 
 	private void Update()

@@ -17,7 +17,7 @@ public class AppleAnimator : MonoBehaviour
 		if (this.enable)
 		{
 			// Degrees per second: at 100 one full turn takes 3.6 seconds.
-			base.transform.Rotate(new Vector3(0f, Time.deltaTime * (float)this.speedRotation, 0f));
+			base.transform.Rotate(new Vector3(0f, Time.deltaTime * this.speedRotation, 0f));
 		}
 	}
 

@@ -21,7 +21,7 @@ public class BombPickup : MonoBehaviour
 		{
 			AudioSource.PlayClipAtPoint(this.pickupClip, base.transform.position);
 			other.GetComponent<LayBombs>().bombCount++;
-			UnityEngine.Object.Destroy(base.transform.root.gameObject);
+			Destroy(base.transform.root.gameObject);
 		}
 		else if (other.tag == "ground" && !this.landed)
 		{

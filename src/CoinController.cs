@@ -50,6 +50,5 @@ public class CoinController : MonoBehaviour
 		// The 0.9 s delay lets the pickup particles play before the whole coin is deactivated.
 		yield return new WaitForSeconds(0.9f);
 		base.gameObject.SetActive(false);
-		yield break;
 	}
 }

@@ -60,19 +60,19 @@ public class DayToNight : MonoBehaviour
 	private void getAllObjectsSorted()
 	{
 		this.gameObjsInit = (FindObjectsOfType(typeof(GameObject)) as GameObject[]);
-		foreach (GameObject gameObject in this.gameObjsInit)
+		foreach (GameObject gameObj in this.gameObjsInit)
 		{
 			// Player, enemy and health bar sprites keep their own colours.
-			if (gameObject.tag != "Player" && gameObject.tag != "PlayerUpperBody" && gameObject.tag != "Enemy" && gameObject.tag != "PlayerRightBody" && gameObject.tag != "PlayerLeftBody" && gameObject.tag != "healthbarGraphic" && gameObject.GetComponent<SpriteRenderer>() != null)
+			if (gameObj.tag != "Player" && gameObj.tag != "PlayerUpperBody" && gameObj.tag != "Enemy" && gameObj.tag != "PlayerRightBody" && gameObj.tag != "PlayerLeftBody" && gameObj.tag != "healthbarGraphic" && gameObj.GetComponent<SpriteRenderer>() != null)
 			{
 				// Only these five names get the background tint.
-				if (gameObject.name == "backgr1" || gameObject.name == "backgr2" || gameObject.name == "backgr3" || gameObject.name == "backgr4" || gameObject.name == "backgr5")
+				if (gameObj.name == "backgr1" || gameObj.name == "backgr2" || gameObj.name == "backgr3" || gameObj.name == "backgr4" || gameObj.name == "backgr5")
 				{
-					this.gameObjsBackgr.Add(gameObject.GetComponent<SpriteRenderer>());
+					this.gameObjsBackgr.Add(gameObj.GetComponent<SpriteRenderer>());
 				}
-				else if (gameObject.name != "sign1" && gameObject.name != "Part3" && gameObject.name != "CheckPoint")
+				else if (gameObj.name != "sign1" && gameObj.name != "Part3" && gameObj.name != "CheckPoint")
 				{
-					this.gameObjsAll.Add(gameObject.GetComponent<SpriteRenderer>());
+					this.gameObjsAll.Add(gameObj.GetComponent<SpriteRenderer>());
 				}
 			}
 		}
@@ -155,7 +155,6 @@ public class DayToNight : MonoBehaviour
 			// Reset so a later start runs the full 30 steps.
 			this.timeSoFar = 0f;
 		}
-		yield break;
 	}
 
 	private void ChangeColorOverTime(Color lerpedColor, Color lerpedColorBackgr)

@@ -14,12 +14,11 @@ public class FollowSlowlyScript : MonoBehaviour {
  	}
 
 	void Update () {
-		Transform gameObject = this.gameObject.transform;
 		if (objetivoPersecucion != null) {
  
-			gameObject.position = Vector3.Lerp(gameObject.position, objetivoPersecucion.position,  2 * Time.deltaTime* velocidadPersecucion);
+			transform.position = Vector3.Lerp(transform.position, objetivoPersecucion.position,  2 * Time.deltaTime* velocidadPersecucion);
  			// facingRight is true while this stands right of its target.
- 			if(gameObject.position.x > objetivoPersecucion.position.x){
+ 			if(transform.position.x > objetivoPersecucion.position.x){
  				if(!facingRight){
   					Flip();
   				}

@@ -300,7 +300,7 @@ public class GameControl : MonoBehaviour {
 			//Level Title
 			int level = GetLevelNumberByName(Application.loadedLevelName);
 			string levelTitle;
-			levelTitle = string.Format(" Level " + level, new object[] {});
+			levelTitle = " Level " + level;
 			uiroot.transform.Find("Panel - GameUI").transform.Find("LabelLevel").GetComponent<UILabel>().text = levelTitle;
 		}
 		if (type == "hearts"){
@@ -633,8 +633,7 @@ public class GameControl : MonoBehaviour {
 		// Application.LoadLevel does not swap scenes until the end of the frame. So this Find
 		// still reaches the GameControl of the scene being left, and the static value set here is
 		// what the reloaded scene's Awake sees.
-		Vector3 initialPlayerPosition = GameObject.Find("GameControl").GetComponent<GameControl>().LoadCurrentCheckpoint(Application.loadedLevelName);
-		GameControl.initialPlayerPosition = initialPlayerPosition;
+		initialPlayerPosition = GameObject.Find("GameControl").GetComponent<GameControl>().LoadCurrentCheckpoint(Application.loadedLevelName);
 	}
 	
 	public void SaveCurrentLevelPlayed(string levelName){
@@ -725,9 +724,7 @@ public class GameControl : MonoBehaviour {
 	}
 	
 	public int GetStar(string levelName, string starname){
-		int c = PlayerPrefs.GetInt(string.Format("STARS.{0}.{1}", levelName, starname), 0);
-		
-		return c;
+		return PlayerPrefs.GetInt(string.Format("STARS.{0}.{1}", levelName, starname), 0);
 	}
 	public int GetCoins(string levelName){
 		return PlayerPrefs.GetInt(string.Format("{0}.COINS", levelName), 0);
@@ -830,14 +827,14 @@ public class GameControl : MonoBehaviour {
 	/// </summary>
 	public static string GetLevelNameStatic(int level) {
 		if (level < 10){
-			return string.Format("Level0{0}", new object[] {level});
+			return string.Format("Level0{0}", level);
 		} else {
-			return string.Format("Level{0}", new object[] {level});
+			return string.Format("Level{0}", level);
 		}
 	}
 	
 	public void ResetDeaths() {
-		PlayerPrefs.SetInt(string.Format("DEATHS", new object[] {}), 0);
+		PlayerPrefs.SetInt("DEATHS", 0);
 	}
 	
 	public void ResetCoins(string levelName) {
