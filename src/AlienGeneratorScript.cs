@@ -205,13 +205,13 @@ public class AlienGeneratorScript : MonoBehaviour {
 		}
 
 		//Select 1 type of weapon
-		int k = Random.Range(1,5);
-			Debug.Log("Valor de k: "+k);
+		int selectedWeaponIndex = Random.Range(1,5);
+			Debug.Log("Valor de selectedWeaponIndex: "+selectedWeaponIndex);
 		// This uses the same one-of-four scheme as the head accessories: one weapon slot gets a
 		// number and the others get "0".
-		if(k!=0){
+		if(selectedWeaponIndex!=0){
 			
-			if(k==1){
+			if(selectedWeaponIndex==1){
 				selectedObjectIndex = Random.Range(1,6);
 				if(selectedObjectIndex!=0){
 					AlienData=AlienData+"\""+formatWithZeroString(selectedObjectIndex) +"\",\"0\",\"0\",\"0\"";
@@ -219,7 +219,7 @@ public class AlienGeneratorScript : MonoBehaviour {
 				}	
 			}
 			
-			if(k==2){
+			if(selectedWeaponIndex==2){
 				selectedObjectIndex = Random.Range(1,5);
 				if(selectedObjectIndex!=0){
 					AlienData=AlienData+"\"0\",\"" +formatWithZeroString(selectedObjectIndex) +"\",\"0\",\"0\"";
@@ -227,7 +227,7 @@ public class AlienGeneratorScript : MonoBehaviour {
 				}	
 			}
 			
-			if(k==3){
+			if(selectedWeaponIndex==3){
 				selectedObjectIndex = Random.Range(1,13);
 				if(selectedObjectIndex!=0){
 					AlienData=AlienData+"\"0\",\"0\",\"" +formatWithZeroString(selectedObjectIndex) +"\",\"0\"";
@@ -236,7 +236,7 @@ public class AlienGeneratorScript : MonoBehaviour {
 				}	
 			}
 			
-			if(k==4){
+			if(selectedWeaponIndex==4){
 				selectedObjectIndex = Random.Range(1,9);
 				if(selectedObjectIndex!=0){
 					AlienData=AlienData+"\"0\",\"0\",\"0\",\"" +formatWithZeroString(selectedObjectIndex) +"\"";

@@ -8,9 +8,7 @@ public class ScoreShadow : MonoBehaviour {
 	void Awake () {
         // The shadow sits just under its source and one unit closer to the camera on z, so it
         // renders as a drop shadow.
-        Vector3 localPosition = this.transform.position;
-        localPosition = new Vector3(guiCopy.transform.position.x, guiCopy.transform.position.y - 0.005f, guiCopy.transform.position.z - 1);
-        this.transform.position = localPosition;
+        this.transform.position = new Vector3(guiCopy.transform.position.x, guiCopy.transform.position.y - 0.005f, guiCopy.transform.position.z - 1);
 
 	}
 	
