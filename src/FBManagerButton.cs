@@ -49,8 +49,8 @@ public class FBManagerButton : MonoBehaviour {
 		if(FB.IsLoggedIn && fLetter != null){
 
 
-			// This only runs while the letter is not yet red. Line 59 paints it red, so the button
-			// is re-enabled once, on the first signed-in frame.
+			// This only runs while the letter is not yet red. The assignment after this block paints it
+			// red, so the button is re-enabled once, on the first signed-in frame.
 			if(fLetter.GetComponent<UITexture>().color != Color.red){
 				if(buttonFacebook != null && buttonFacebook.parent != null && buttonFacebook.parent.transform != null && buttonFacebook.parent.transform.GetComponent<UIButton>() != null){
 					buttonFacebook.parent.transform.GetComponent<UIButton>().isEnabled = true;

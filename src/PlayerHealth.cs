@@ -101,7 +101,7 @@ public class PlayerHealth : MonoBehaviour
 		GameControl gc = GameObject.Find("GameControl").GetComponent<GameControl>();
 		gc.AddDeaths(1);
 		
-		gc.AddCoins(-99, Application.loadedLevelName); // Clears no saved coins if player died!!!
+		gc.AddCoins(-99, Application.loadedLevelName); // Clears the saved coins if the player died!!!
 		
 		isReloadingGame = false;
 		

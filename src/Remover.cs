@@ -43,7 +43,7 @@ public class Remover : MonoBehaviour {
 			if (!isReloading)
 			{
 				gc.AddDeaths(1);
-				gc.AddCoins(-99, Application.loadedLevelName); // Clears no saved coins if player died!!!
+				gc.AddCoins(-99, Application.loadedLevelName); // Clears the saved coins if the player died!!!
 			}
 			else
 			{
